@@ -237,7 +237,7 @@ public class GestorCosas : MonoBehaviour  {
                 StartCoroutine(FadeOutLevelLabel());
                 Manita.SetActive(true);
 
-                Menude();
+                if (Menude != null) Menude();
 
                 break;
             case Estados.Jugando:

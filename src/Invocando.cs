@@ -109,8 +109,8 @@ public class Invocando : PoolItem {
 	}
 	/// <summary>
 	/// Score bands pick which level files the next load draws from. Under 400 it uses Level0-5,
-	/// 400-800 uses Level6-9, and over 800 uses Level8-13, since Random.Range excludes the upper
-	/// int. A score of exactly 400 or 800 matches no band. The step runs before the limits change,
+	/// 400 up to 800 uses Level6-9, and 800 and over uses Level8-13, since Random.Range excludes
+	/// the upper int. The step runs before the limits change,
 	/// so new limits only apply at the next level load.
 	/// </summary>
 	void CalculaDifi()
@@ -124,12 +124,12 @@ public class Invocando : PoolItem {
 				limitnivel=6;
 				baselimit=0;
 			}
-			if (scoremax>400 && scoremax<800 && CantiDifi<=Difi2) {
+			if (scoremax>=400 && scoremax<800 && CantiDifi<=Difi2) {
 				ExecuteNextInstruction ();
 				limitnivel=10;
 				baselimit=6;
 			}
-			if (scoremax>800 && CantiDifi<=Difi3) {
+			if (scoremax>=800 && CantiDifi<=Difi3) {
 				ExecuteNextInstruction ();
 				limitnivel=14;
 				baselimit=8;

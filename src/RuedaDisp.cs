@@ -31,12 +31,12 @@ public class RuedaDisp : MonoBehaviour
             return;
         }
 
-        // With the defaults (45 degrees, 5 bullets), arcStep is 45 / 5 - 1 = 8 and arcStart is
-        // -22.5.
+        // With the defaults (45 degrees, 5 bullets), arcStep is 45 / (5 - 1) = 11.25 and arcStart
+        // is -22.5, so the bullets spread from -22.5 to 22.5.
         Vector3 newAngles = transform.localEulerAngles;
 
         // calculate angle step between each bullet in arc
-        float arcStep = arcLengthDegrees / bulletCount - 1.0f;
+        float arcStep = arcLengthDegrees / (bulletCount - 1);
 
         // Start from half arc to the left 
         float arcStart = arcLengthDegrees / 2 * -1.0f;
@@ -52,10 +52,9 @@ public class RuedaDisp : MonoBehaviour
 
     for (int i = 0; i < bulletCount; i++)
         {
-            // With the default values, bullet 0 gets 45 * -22.5 = -1012.5 degrees of yaw.
-            newAngles.y = 45 * (arcStart + i * arcStep);
+            newAngles.y = arcStart + i * arcStep;
             transform.localEulerAngles = newAngles;
-            PoolManager.Spawn(SuDisparo, transform.position);
+            Su360 = PoolManager.Spawn(SuDisparo, transform.position).GetComponent<Disp360>();
             Su360.Init(transform.forward);
         }
     }

@@ -8,7 +8,7 @@ public class Shooting : MonoBehaviour
 
     public float speed = 20;
 
-    private void start()
+    private void Start()
     {
         target = GestorCosas.miBoss.transform;
     }
