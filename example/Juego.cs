@@ -82,7 +82,7 @@ public static class Juego
         {
             GameObject fondo = escenario[i] = Prefab(Fondos[i], 0, 0, 0);
             fondo.tag = "Back";
-            SpriteRenderer suelo = Go("Suelo", 0, 0, 0, fondo.transform).AddComponent<SpriteRenderer>();
+            SpriteRenderer suelo = Go("Tile", 0, 0, 0, fondo.transform).AddComponent<SpriteRenderer>();
             suelo.size = new Vector3(20, 0, 30);
             BGScroller scroller = fondo.AddComponent<BGScroller>();
             scroller.ancho = suelo;
@@ -132,7 +132,7 @@ public static class Juego
         Action<GameObject> fan = enemy =>
         {
             AtaKLoco1 ataque = enemy.AddComponent<AtaKLoco1>();
-            ataque.Balas = new[] { balaNorm.gameObject, balaAim.gameObject };
+            ataque.Balas = new[] { balaNorm.gameObject };
             ataque.Disparo = "Fogonazo";
             ataque.RatioDisp = 2;
         };
@@ -188,6 +188,8 @@ public static class Juego
         }
 
         Invocando invoca = Go("Invocando", 0, 5, 40).AddComponent<Invocando>();
+        // Off until a run starts, so its level banner and invokes begin with the run.
+        invoca.enabled = false;
         invoca.supiz = Go("SupIz", -6, 5, 40).transform;
         invoca.supde = Go("SupDe", 6, 5, 40).transform;
         invoca.medio1 = Go("Medio1", -4, 5, 22).transform;
