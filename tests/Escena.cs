@@ -52,6 +52,7 @@ static class Escena
     public static GameObject Heroe { get { return GestorCosas.miBoss.gameObject; } }
     public static bool Logged(string part) { return Engine.logs.Any(l => l.Contains(part)); }
     public static void SinErrores() { Assert.Equal(new string[0], Engine.logs.Where(l => l.StartsWith("Error") || l.StartsWith("Exception")).ToArray()); }
+    public static void Cerca(Vector3 esperado, Vector3 real) { Assert.True(Vector3.Distance(esperado, real) < 0.01f, esperado + " != " + real); }
     public static T Field<T>(object target, string name)
     {
         return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
