@@ -14,7 +14,8 @@ namespace UnityEngine
 
     public class Object
     {
-        public string name;
+        string objectName;
+        public virtual string name { get { return objectName; } set { objectName = value; } }
         internal bool destroyed;
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -145,7 +146,8 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        internal virtual void Attach(GameObject go) { owner = go; name = go.name; go.components.Add(this); }
+        public override string name { get { return owner.name; } set { owner.name = value; } }
+        internal virtual void Attach(GameObject go) { owner = go; go.components.Add(this); }
         public bool CompareTag(string t) { return owner.CompareTag(t); }
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
         public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
