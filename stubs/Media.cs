@@ -20,7 +20,6 @@ namespace UnityEngine
     {
         public Vector3 center;
         public Vector3 size = Vector3.one;
-        public bool isTrigger = true;
         public Bounds bounds { get { return new Bounds(transform.position + center, Vector3.Scale(size, transform.lossyScale)); } }
     }
     public class BoxCollider : Collider { }
@@ -36,7 +35,6 @@ namespace UnityEngine
         public Material material;
         public Vector3 size = Vector3.one;
         [NonSerialized] internal bool visible;
-        public bool isVisible { get { return visible; } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale)); } }
     }
     public class MeshRenderer : Renderer { }
@@ -210,7 +208,6 @@ namespace UnityEngine
         public static float time { get { return (float)Engine.now; } }
         public static float deltaTime { get { return Engine.step * timeScale; } }
         public static float fixedDeltaTime { get { return Engine.step; } }
-        public static int frameCount { get { return Engine.frame; } }
     }
 
     public enum KeyCode { None, Escape, Space, Return, A, B, C, D }
@@ -305,7 +302,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out string v) ? v : defaultValue;
         }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
