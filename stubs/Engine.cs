@@ -411,6 +411,7 @@ namespace UnityEngine
         {
             foreach (Component c in go.components.ToArray())
             {
+                if (c is Renderer r) r.visible = false;
                 if (!(c is MonoBehaviour b) || !go.activeInHierarchy) continue;
                 if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
                 if (b.enabled && !b.live && go.activeInHierarchy) { b.live = true; Call(b, "OnEnable"); }
@@ -624,7 +625,7 @@ namespace UnityEngine
         {
             for (Type t = from.GetType(); t != typeof(Behaviour) && t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized) f.SetValue(to, Remap(f.GetValue(from), map));
+                    f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         static object Remap(object value, Dictionary<Object, Object> map)

@@ -34,7 +34,7 @@ namespace UnityEngine
     {
         public Material material;
         public Vector3 size = Vector3.one;
-        [NonSerialized] internal bool visible;
+        internal bool visible;
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale)); } }
     }
     public class MeshRenderer : Renderer { }
