@@ -2,7 +2,6 @@
 // sent; notifications and tags are kept here and logged.
 using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 public static class OneSignal
@@ -36,41 +35,11 @@ public static class OneSignal
 		tags.Clear();
 	}
 
-	static string Describe(object value)
+	static string Describe(IDictionary dict)
 	{
-		if (value == null)
-			return "null";
-		if (value is string)
-			return (string)value;
-		StringBuilder sb = new StringBuilder();
-		IDictionary dict = value as IDictionary;
-		if (dict != null)
-		{
-			sb.Append("{");
-			bool first = true;
-			foreach (DictionaryEntry e in dict)
-			{
-				if (!first)
-					sb.Append(", ");
-				first = false;
-				sb.Append(e.Key).Append("=").Append(Describe(e.Value));
-			}
-			return sb.Append("}").ToString();
-		}
-		IEnumerable list = value as IEnumerable;
-		if (list != null)
-		{
-			sb.Append("[");
-			bool first = true;
-			foreach (object item in list)
-			{
-				if (!first)
-					sb.Append(", ");
-				first = false;
-				sb.Append(Describe(item));
-			}
-			return sb.Append("]").ToString();
-		}
-		return value.ToString();
+		List<string> parts = new List<string>();
+		foreach (DictionaryEntry e in dict)
+			parts.Add(e.Key + "=" + e.Value);
+		return "{" + string.Join(", ", parts) + "}";
 	}
 }
