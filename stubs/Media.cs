@@ -130,13 +130,8 @@ namespace UnityEngine
         Color32[] pixels;
         public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color32[width * height]; }
 
-        /// <summary>Copies from the active render target; nothing is ever drawn into it, so the pixels read are blank.</summary>
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
-        {
-            for (int y = 0; y < (int)source.height && destY + y < height; y++)
-                for (int x = 0; x < (int)source.width && destX + x < width; x++)
-                    pixels[(destY + y) * width + destX + x] = new Color32(0, 0, 0, 0);
-        }
+        /// <summary>Nothing is ever drawn into a render target here, so the pixels read stay blank.</summary>
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true) { }
         public void Apply() { }
 
         /// <summary>A real PNG: RGBA, 8 bits, rows top first, zlib-compressed.</summary>
