@@ -272,6 +272,11 @@ public static class Juego
         foreach (GameObject go in made.ToArray())
             foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
                 Fill(script);
+        // Panels that only a button shows start hidden, as in the scene file.
+        foreach (GameObject panel in new[] { cosas.CarteExit, cosas.menulg, cosas.bckgCompraPj, cosas.bckgAvisoSet, dead.ElBaul,
+            dead.bAbre, dead.bSal, dead.texBil, dead.Parits, dead.CamaRegal, dead.partismias, dead.bRegaloPack })
+            panel.SetActive(false);
+        cosas.MenuSett.enabled = cosas.txCompraPj.enabled = cosas.txRestoSet.enabled = false;
     }
 
     static GameObject Go(string name, float x, float y, float z, Transform parent = null)

@@ -506,9 +506,9 @@ namespace UnityEngine
 
         static void Send(GameObject go, string message, object arg)
         {
-            if (go.destroyed) return;
+            // An object switched off by an earlier message of this frame gets no further ones.
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour b) Call(b, message, arg == null ? new object[0] : new[] { arg });
+                if (c is MonoBehaviour b && go.activeInHierarchy) Call(b, message, arg == null ? new object[0] : new[] { arg });
         }
 
         static void Visibility()
