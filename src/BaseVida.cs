@@ -110,7 +110,7 @@ public class BaseVida : MonoBehaviour {
 	
 		if(mivida <= 0){
 			// The achievement checks in MorirGo run at once, before the deactivation below.
-			StartCoroutine(MorirGo());
+			miZumba.StartCoroutine(MorirGo());
 			MasterCore.misPtos += puntos;
 			PoolManager.Spawn(PosMuerte, transform.position, Quaternion.Euler(0f,0f,0f));
 			// The range gives 0 to 9, so only 8 or 9 drop a gem: a 20% chance.

@@ -85,7 +85,7 @@ public class BasicTrans : MonoBehaviour {
                 yield return null;
             }
 			yield return new WaitForSeconds(3f);
-			StartCoroutine(MoveToDead(posini[punto]));
+			StartCoroutine(MoveToDead(Salida));
 		}
 
 	IEnumerator MoveToDead(Transform destino)

@@ -21,8 +21,6 @@ public class BasicTransWait : MonoBehaviour {
 	
 	void OnEnable () {
 		GestorCosas.EnPausa += enPausa;
-		// Resuming calls OnEnable, which only subscribes. It does not restart movement.
-		GestorCosas.Jugando += OnEnable;
 	}
 
 	void enPausa() {
@@ -94,6 +92,5 @@ public class BasicTransWait : MonoBehaviour {
 	void OnDisable(){
 		StopAllCoroutines();
 		GestorCosas.EnPausa -= enPausa;
-		GestorCosas.Jugando -= OnEnable;
 	}
 }

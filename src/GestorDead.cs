@@ -200,10 +200,6 @@ public class GestorDead : MonoBehaviour
             Tryit.transform.localScale = Vector3.one * 4;
 
         }
-        // ShowRegal reads these values, and it runs before this method on each path, so it sees
-        // the values loaded last time or set by NoRate/Rateus.
-        siquiere = PlayerPrefs.GetInt("Cerrado");
-        rateado = PlayerPrefs.GetInt("Rateado");
     }
     void AfterCapture()
     {
@@ -254,6 +250,8 @@ public class GestorDead : MonoBehaviour
     void ShowRegal()
     {
         partidas = PlayerPrefs.GetInt("Partidas");
+        siquiere = PlayerPrefs.GetInt("Cerrado");
+        rateado = PlayerPrefs.GetInt("Rateado");
         if (rateado == 0)
         {
             // Declining only blocks the prompt at game 10. Games 50, 100 and 150 still show it

@@ -92,9 +92,9 @@ public class MasterCore : MonoBehaviour {
 	/// </summary>
 	IEnumerator Marcadores()
 	{	
+		int old = misPtos;
 		while (jugando) {
 			bPausa.SetActive (true);
-			int old = misPtos;
 			Ptos.text = misPtos.ToString();
 			Diaman.text = misDiam.ToString();
 			masPtos.enabled = true;
@@ -102,6 +102,7 @@ public class MasterCore : MonoBehaviour {
 			if (old!=misPtos) {
 				masPtos.Play ();
 			}
+			old = misPtos;
 			yield return new WaitForSeconds (0.5f);
 		}
 	}

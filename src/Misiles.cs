@@ -33,8 +33,7 @@ public class Misiles : MonoBehaviour {
 
     void SelectTarget()
     {
-            // The z check comes first, so target is only read when z is 20 or more.
-            if (transform.position.z < 20 || target.gameObject.activeInHierarchy != true)
+            if (transform.position.z < 20 || target == null || target.gameObject.activeInHierarchy != true)
             {
                 float nearestDistanceSqr = Mathf.Infinity;
                 foreach (GameObject enemigo in GameObject.FindGameObjectsWithTag("Enemigo"))
@@ -49,13 +48,11 @@ public class Misiles : MonoBehaviour {
                 }
             }
         
-        // Atacando receives the target as it is at this moment. Setting the field afterwards does
-        // not change the coroutine's copy.
-        StartCoroutine(Atacando(target));
         if (target == null)
         {
             target = theend;
         }
+        StartCoroutine(Atacando(target));
     }
 
     /// <summary>

@@ -41,7 +41,6 @@ public class RotateHelice : MonoBehaviour {
     void OnDisable()
     {
         StopAllCoroutines();
-        giraVel = 0;
         transform.rotation = Quaternion.Euler(0, 0, 0);
     }
 }
