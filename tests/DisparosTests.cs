@@ -82,6 +82,22 @@ public class DisparosTests
     }
 
     [Fact]
+    public void AMissileWithNoEnemyEndsAtTheEndAndOneFarUpStillHomes()
+    {
+        Cargar();
+        Transform solo = Spawn("Misil", 0, 0);
+        Transform enemigo = Spawn("Creep", 0, 40);
+        enemigo.position = new Vector3(10, 5, 30);
+        Engine.Frame();
+        Transform arriba = Spawn("Misil", 10, 22);
+        Run(1.5f);
+        Assert.False(solo.gameObject.activeSelf);
+        Assert.False(arriba.gameObject.activeSelf);
+        Assert.False(enemigo.gameObject.activeSelf);
+        SinErrores();
+    }
+
+    [Fact]
     public void CleanUpVolumesDeactivateTheirTags()
     {
         Cargar();

@@ -125,11 +125,13 @@ public class MenusTests
     {
         Cargar();
         GestorCosas gestor = Get<GestorCosas>();
+        Assert.False(gestor.menulg.activeSelf || gestor.MenuSett.enabled);
         gestor.SacaLg();
         Assert.True(gestor.menulg.activeSelf);
         Assert.False(gestor.MenuSett.enabled);
         gestor.QuitaLg();
         Assert.False(gestor.menulg.activeSelf);
+        Assert.True(gestor.MenuSett.enabled);
         gestor.CmbLg("es");
         Run(0.1f);
         Get<GestorCosas>().NoUpdate();
@@ -176,6 +178,7 @@ public class MenusTests
     {
         Cargar();
         GestorCosas gestor = Get<GestorCosas>();
+        Assert.False(gestor.MenuSett.enabled || gestor.bckgCompraPj.activeSelf || gestor.txCompraPj.enabled || gestor.bckgAvisoSet.activeSelf || gestor.txRestoSet.enabled);
         gestor.ComprasPJ();
         Assert.True(gestor.Todopj.activeSelf && gestor.MenuSPj.enabled && gestor.decompraS);
         Assert.False(gestor.MainCamera.activeSelf);
@@ -212,6 +215,10 @@ public class MenusTests
         Assert.False(cerrada.GetComponent<RotateHelice>().enabled);
         Assert.False(cerrada.GetComponent<Animation>().enabled);
         Assert.Equal("???", naves.GetChild(2).name);
+        Get<GestorCosas>().ComprasWP();
+        Get<GestorCosas>().ComprasPJ();
+        Run(0.3f);
+        Assert.NotEqual(Quaternion.identity, abierta.transform.rotation);
     }
 
     [Fact]

@@ -14,6 +14,14 @@ public class OleadasTests
 
     static float Distancia() { return Get<Invocando>().Distancia.value; }
 
+    /// <summary>Pauses and resumes the play; gives how many of the resume's handlers are waiting ships'.</summary>
+    static int Reanuda()
+    {
+        Get<GestorCosas>().Estadeando(GestorCosas.Estados.EnPausa);
+        Get<GestorCosas>().Estadeando(GestorCosas.Estados.Jugando);
+        return ((System.Delegate)typeof(GestorCosas).GetField("Jugando", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).GetInvocationList().Count(d => d.Target is BasicTransWait);
+    }
+
     [Fact]
     public void WavesBringTheBossAfter24SpawnsAndItsDefeatTheNextLevel()
     {
@@ -87,6 +95,14 @@ public class OleadasTests
         Assert.False(vida.gameObject.activeSelf);
         Assert.Equal(10, MasterCore.misPtos);
         Assert.NotNull(GameObject.Find("Explosion"));
+
+        Transform helicoptero = Spawn("HeliCreep", 0, 40);
+        Spawn("Misil", 0, 40);
+        Spawn("Misil", 0, 40);
+        Engine.Frame();
+        Assert.False(helicoptero.gameObject.activeSelf);
+        Assert.Equal(20, MasterCore.misPtos);
+        SinErrores();
     }
 
     [Fact]
@@ -100,6 +116,9 @@ public class OleadasTests
         Assert.True(Get<ZmbaCam>().enabled);
         boss.TakeDamage(100);
         Assert.Equal(1, PlayerPrefs.GetInt("Vegeta"));
+        Run(2.1f);
+        Assert.False(Get<ZmbaCam>().enabled);
+        Cerca(new Vector3(0, 30, 14), Get<ZmbaCam>().transform.position);
     }
 
     [Fact]
@@ -119,6 +138,7 @@ public class OleadasTests
         Assert.NotNull(Object.FindObjectOfType<Disp360>());
         Run(10);
         Assert.True(espera.position.z < invoca.medio1.position.z - 1);
+        Assert.Equal(Reanuda(), Reanuda());
 
         Transform ruta = Spawn("MiniBill", 0, 40);
         Run(1);
@@ -139,6 +159,17 @@ public class OleadasTests
         Assert.Contains(basic.Puntos, p => Vector3.Distance(p.position, boss.position) <= 0.15f);
         Assert.True(Vector3.Distance(respira.position, new Vector3(0, 5, 20)) <= 1.3f);
         Assert.NotEqual(helice, respira.GetChild(0).rotation);
+    }
+
+    [Fact]
+    public void AShipLeavingFromTheCentreLeavesTheSpawnPointsWhereTheyAre()
+    {
+        Cargar();
+        BasicTrans parada = Spawn("Creep", 0, 40).GetComponent<BasicTrans>();
+        while (!Field<bool>(parada, "meParo")) { parada.gameObject.SetActive(false); parada = Spawn("Creep", 0, 40).GetComponent<BasicTrans>(); }
+        Vector3[] puntos = parada.posini.Select(p => p.position).ToArray();
+        Run(14);
+        Assert.Equal(puntos, parada.posini.Select(p => p.position).ToArray());
     }
 
     [Fact]

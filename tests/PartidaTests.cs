@@ -51,8 +51,10 @@ public class PartidaTests
     public void EscapeOnTheMenuAsksBeforeQuitting()
     {
         Cargar();
-        Tecla(KeyCode.Escape);
         GestorCosas gestor = Get<GestorCosas>();
+        Run(1);
+        Assert.False(gestor.CarteExit.activeSelf);
+        Tecla(KeyCode.Escape);
         Assert.True(gestor.CarteExit.activeSelf);
         gestor.CancelExit();
         Assert.False(gestor.CarteExit.activeSelf);
@@ -69,6 +71,7 @@ public class PartidaTests
         MasterCore.misPtos = 30;
         Run(0.6f);
         Assert.Equal("30", Get<MasterCore>().Ptos.text);
+        Assert.NotNull(Get<MasterCore>().masPtos.lastPlayed);
         MasterCore.misDiam = 7;
         Muere(puntos);
         Assert.Equal(mejor, PlayerPrefs.GetInt("Monos"));
@@ -124,12 +127,13 @@ public class PartidaTests
     }
 
     [Theory]
-    [InlineData(9, true)]
-    [InlineData(49, true)]
-    [InlineData(10, false)]
-    public void TheRatingPromptComesAtSomeGames(int partidas, bool pide)
+    [InlineData(9, 0, true)]
+    [InlineData(49, 0, true)]
+    [InlineData(10, 0, false)]
+    [InlineData(99, 1, false)]
+    public void TheRatingPromptComesAtSomeGames(int partidas, int rateado, bool pide)
     {
-        Jugar(("GuardaPrimer", 1), ("Partidas", partidas));
+        Jugar(("GuardaPrimer", 1), ("Partidas", partidas), ("Rateado", rateado));
         GestorDead dead = Muere(0);
         Assert.Equal(pide, dead.MenuRate.activeSelf);
         if (!pide) return;
@@ -183,6 +187,9 @@ public class PartidaTests
     {
         Jugar(("GuardaPrimer", 1), ("Monos", 77));
         GestorDead dead = Muere(0);
+        Assert.False(dead.bRegaloPack.activeSelf || dead.texBil.activeSelf || dead.bSal.activeSelf || dead.Parits.activeSelf || dead.partismias.activeSelf);
+        dead.aBaul();
+        Assert.False(dead.ElBaul.activeSelf || dead.bAbre.activeSelf || dead.CamaRegal.activeSelf);
         dead.SacaAviso();
         Assert.True(dead.bRegaloPack.activeSelf);
         dead.YaEstaOk();
