@@ -13,7 +13,7 @@ public static class Juego
 {
     public static readonly string[] Heroes = {
         "Blocky", "Rookie", "EnderLol", "Goku", "Vegeta", "ThugLife", "OnePunch", "UanPunch", "Cthulhu", "DarthVader",
-        "BobaFett", "Piloto", "Heroe12", "Heroe13", "Heroe14", "Heroe15", "Heroe16", "Heroe17", "Heroe18", "Heroe19",
+        "BobaFett", "Piloto", "Armero", "Heroe13", "Heroe14", "Heroe15", "Heroe16", "Heroe17", "Heroe18", "Heroe19",
         "Heroe20", "Heroe21", "Heroe22", "Heroe23", "Heroe24", "Heroe25", "Heroe26", "Heroe27" };
     public static readonly string[] Fondos = {
         "EsceBatm", "EsceBatmGrey", "EsceBatmRare", "EsceIron", "EsceIronGrey", "EsceIronNeo", "EsceJakku",

@@ -33,9 +33,10 @@ public class AjustesMenu : MonoBehaviour
         // "Volume" stores 1 for muted and 0 for sound on, so an absent key means full volume.
         elvolinv = 1 - PlayerPrefs.GetInt("Volume");
         AudioListener.volume = elvolinv;
-        // This runs last, so "Rate" overrides the frame rate chosen from "Sombras" just above. An
-        // absent key gives 0.
-        Application.targetFrameRate = PlayerPrefs.GetInt("Rate");
+        sound.color = elvolinv == 1 ? Color.white : Color.grey;
+        // This runs last, so a stored "Rate" overrides the frame rate chosen from "Sombras" just
+        // above. An absent key keeps that choice.
+        Application.targetFrameRate = PlayerPrefs.GetInt("Rate", Application.targetFrameRate);
 
         SuCtrl = PlayerPrefs.GetInt("TipoControl");
         if (SuCtrl == 1)
@@ -95,8 +96,8 @@ public class AjustesMenu : MonoBehaviour
     public void LoadShadow()
     {
         int shadows = PlayerPrefs.GetInt("Sombras");
-        // Shadows stay on only while "Sombras" is exactly 1. Both 30 and 60 turn them off.
-        if (shadows == 1)
+        // Shadows are off only in the 30 fps low-quality mode, as in Awake.
+        if (shadows != 30)
         {
             QualitySettings.shadowDistance = 40;
             battery.color = Color.white;

@@ -22,6 +22,7 @@ public class Breathe : MonoBehaviour {
 
      void OnEnable(){
 		 startPosn = transform.position;
+		 fraction = 0;
 		 StartCoroutine(Lanzando());
 	 }	
 

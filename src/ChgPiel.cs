@@ -41,6 +41,10 @@ public class ChgPiel : MonoBehaviour {
             {
                 suB8.material = Abierto;
             }
+            if (!soyB8)
+            {
+                miAnima.enabled = true;
+            }
             
         }
         else

@@ -27,7 +27,7 @@ public class Cycle : MonoBehaviour {
 	void Update ()
 	{
 	    // manually accumulate current time, using current speed to affect our horizontal rate
-	    this.timer += Time.deltaTime * this.currSpeed % (Mathf.PI*2.0f);
+	    this.timer = (this.timer + Time.deltaTime * this.currSpeed) % (Mathf.PI*2.0f);
 	    
 	    // position on a sine wave based on how long we've been running with our current speed,
 	    // and using our current range.  (alternatively you could use Mathf.Cos())

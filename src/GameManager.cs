@@ -80,7 +80,7 @@ public class GameManager
     {
         if (Authenticated || mAuthenticating)
         {
-            estado = "Connecting";
+            estado = Authenticated ? "Connected" : "Connecting";
             return;
         }
 
@@ -126,6 +126,7 @@ PlayGamesClientConfiguration.Builder().Build();
     public void SignOut()
     {
         ((GooglePlayGames.PlayGamesPlatform)Social.Active).SignOut();
+        estado = "Disconnected";
     }
 
     public void ShowLeaderboardUI()

@@ -116,7 +116,7 @@ public class GestorDatos : MonoBehaviour {
                 if(GameManager.Instance.Authenticated){
                     GameManager.Instance.UnlockAchievement("YOUR_ACHIEVEMENT_ID_7");
                 }
-                PlayerPrefs.SetInt("BobaFett",1);
+                PlayerPrefs.SetInt("Armero",1);
                 break;
         }
     }

@@ -131,8 +131,7 @@ public class GestorDead : MonoBehaviour
         miGestor.aMain();
     }
     /// <summary>
-    /// A hero counts as locked while its prefs key is 0. Needs at least one locked hero: with none,
-    /// Range(0, 0) returns 0 and indexing the empty list throws.
+    /// A hero counts as locked while its prefs key is 0. With none locked, it returns null.
     /// </summary>
     GameObject Sortea()
     {
@@ -144,6 +143,10 @@ public class GestorDead : MonoBehaviour
             {
                 locktienda.Add(tiendatodo.gameObject);
             }
+        }
+        if (locktienda.Count == 0)
+        {
+            return null;
         }
         RandomShop = UnityEngine.Random.Range(0, locktienda.Count);
         sorteo = locktienda[RandomShop];
@@ -185,16 +188,15 @@ public class GestorDead : MonoBehaviour
         MenuRate.SetActive(false);
         MainCam.enabled = false;
         ShareCam.SetActive(true);
-        RTImage(mCam);
+        Destroy(RTImage(mCam));
     }
     void SacaTryDale()
     {
         posGHero.SetActive(true);
         // A new trial is only offered while none is running.
-        if (pruebas == 0)
+        if (pruebas == 0 && Sortea() != null)
         {
             CartelTryHero.SetActive(true);
-            Sortea();
             Tryit = Instantiate(sorteo, posGHero.transform.position, posGHero.transform.rotation);
 
             Tryit.transform.localScale = Vector3.one * 4;
@@ -360,7 +362,10 @@ public class GestorDead : MonoBehaviour
     public void Entrega()
     {
         // Unlocks a random locked hero by setting its key to 1, so Sortea will not pick it again.
-        Sortea();
+        if (Sortea() == null)
+        {
+            return;
+        }
         PoolManager.Spawn(pastisregal, posRegal.position, posRegal.rotation);
         partismias.SetActive(true);
         Regalico.SetActive(false);

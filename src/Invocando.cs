@@ -370,6 +370,7 @@ public class Invocando : PoolItem {
 
 	private void OnDisable()
 	{
+		CancelInvoke("CalculaDifi");
 		GestorCosas.Moris-=Muriendo;
 		GestorCosas.EnPausa-=enPausa;
 		GestorCosas.Jugando-=CreandoCheck;
@@ -444,7 +445,7 @@ public class Invocando : PoolItem {
 		}
 		else
 		{
-			Debug.LogError ("Invalid instruction: "+arg0);
+			Debug.LogError ("Invalid instruction: "+opcode);
 		}
 	}
 

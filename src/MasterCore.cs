@@ -22,6 +22,7 @@ public class MasterCore : MonoBehaviour {
 	private int oldPto;
 	public GestorCosas miGestor;
 	private bool jugando;
+	private IEnumerator marcadores;
 	public Animation masPtos;
 
 	void Awake () {
@@ -48,6 +49,7 @@ public class MasterCore : MonoBehaviour {
 	/// </summary>
 	void enPierde()
 	{
+		jugando = false;
 		if (misPtos>oldPto){
 			PlayerPrefs.SetInt ("Monos", misPtos);
 		}
@@ -98,7 +100,7 @@ public class MasterCore : MonoBehaviour {
 			Ptos.text = misPtos.ToString();
 			Diaman.text = misDiam.ToString();
 			masPtos.enabled = true;
-			Diaman.text = misDiam.ToString();
+			DiamanWP.text = misDiam.ToString();
 			if (old!=misPtos) {
 				masPtos.Play ();
 			}
@@ -128,7 +130,11 @@ public class MasterCore : MonoBehaviour {
 		bPausa.SetActive (true);
 		BackPau.SetActive (false);
 		jugando = true;
-		StartCoroutine (Marcadores ());
+		if (marcadores != null) {
+			StopCoroutine (marcadores);
+		}
+		marcadores = Marcadores ();
+		StartCoroutine (marcadores);
 	}
 
 	private void OnDisable()

@@ -108,7 +108,6 @@ public class Misiles : MonoBehaviour {
         if (c.CompareTag("Enemigo") || c.CompareTag("EndBala") || c.CompareTag("Bosses"))
         {
             death();
-            PoolManager.Spawn(colision, transform.position, Quaternion.Euler(0f, 0f, 0f));
         }
     }
 

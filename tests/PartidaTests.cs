@@ -17,6 +17,13 @@ public class PartidaTests
         return Get<GestorDead>();
     }
 
+    /// <summary>The HUD loops that MasterCore has running.</summary>
+    static int Marcadores()
+    {
+        var coroutines = (System.Collections.IEnumerable)typeof(Engine).GetField("coroutines", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        return coroutines.Cast<object>().Count(c => !Field<bool>(c, "done") && Field<object>(c, "routine").GetType().Name.Contains("Marcadores"));
+    }
+
     [Fact]
     public void PauseStopsThePlayAndNoPausarCountsBackIn()
     {
@@ -42,6 +49,7 @@ public class PartidaTests
         Run(1.5f);
         Tecla(KeyCode.Escape);
         Assert.Equal(GestorCosas.Estados.Jugando, GestorCosas.estado);
+        Assert.Equal(1, Marcadores());
         Get<MasterCore>().Pausar();
         Assert.Equal(GestorCosas.Estados.EnPausa, GestorCosas.estado);
         Assert.True(Get<MasterCore>().BackPau.activeSelf);
@@ -73,9 +81,13 @@ public class PartidaTests
         Assert.Equal("30", Get<MasterCore>().Ptos.text);
         Assert.NotNull(Get<MasterCore>().masPtos.lastPlayed);
         MasterCore.misDiam = 7;
+        Run(0.6f);
+        Assert.Equal("7", Get<MasterCore>().DiamanWP.text);
         Muere(puntos);
         Assert.Equal(mejor, PlayerPrefs.GetInt("Monos"));
         Assert.Equal(7, PlayerPrefs.GetInt("Piedras"));
+        Run(0.6f);
+        Assert.Equal(0, Marcadores());
     }
 
     [Fact]
@@ -183,6 +195,17 @@ public class PartidaTests
     }
 
     [Fact]
+    public void WithEveryHeroUnlockedNoTrialIsOfferedAndTheGiftKeepsTheGems()
+    {
+        Jugar(Juego.Heroes.Select(h => (h, (object)1)).Append(("GuardaPrimer", 1)).Append(("Piedras", 600)).ToArray());
+        GestorDead dead = Muere(0);
+        Assert.False(dead.CartelTryHero.activeSelf);
+        dead.Entrega();
+        Assert.Equal(600, MasterCore.misDiam);
+        SinErrores();
+    }
+
+    [Fact]
     public void TheSmallButtons()
     {
         Jugar(("GuardaPrimer", 1), ("Monos", 77));
@@ -212,7 +235,7 @@ public class PartidaTests
         Cargar(("WeaponActual", 2));
         ClaseAds ads = Get<ClaseAds>();
         ads.ShowRewardedAd("armas");
-        Assert.Equal(new[] { 1, 1, 1 }, new[] { "BobaFett", "Tipo2", "Ads" }.Select(k => PlayerPrefs.GetInt(k)));
+        Assert.Equal(new[] { 0, 1, 1, 1 }, new[] { "BobaFett", "Armero", "Tipo2", "Ads" }.Select(k => PlayerPrefs.GetInt(k)));
         Assert.Equal(5, ClaseAds.contadorAds);
         ClaseAds.contadorAds = 9;
         ads.ShowRewardedAd("nada");
