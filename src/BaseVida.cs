@@ -47,7 +47,7 @@ public class BaseVida : MonoBehaviour {
 		}
 
 		// Reset on every enable so pooled copies start on the same layer.
-		this.gameObject.layer = 11;
+		this.gameObject.layer = UnityConstants.Layers.Balas;
 		// Health refills from vidas on every enable, so reused copies start full.
 		mivida = vidas;
 		 suMesh.material = normal;

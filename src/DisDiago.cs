@@ -9,7 +9,7 @@ public class DisDiago : MonoBehaviour {
     void OnEnable() {
         // Cleared first so a reused pooled shot does not keep its earlier velocity.
         miBody.velocity = Vector3.zero;
-        gameObject.layer = 11;
+        gameObject.layer = UnityConstants.Layers.Balas;
 		
 		// The push follows local forward, so the spawn rotation sets the direction.
 		miBody.AddForce(transform.TransformDirection(Vector3.forward) * speed);

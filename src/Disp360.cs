@@ -9,7 +9,7 @@ public class Disp360 : MonoBehaviour {
 	public AudioClip impact;
 
     void OnEnable(){
-        gameObject.layer = 11;
+        gameObject.layer = UnityConstants.Layers.Balas;
 		transform.rotation = Quaternion.Euler(0f, 0f, 0f);
     }
        

@@ -21,7 +21,7 @@ public class DispNorm : MonoBehaviour
    
         // Clears velocity left over from a previous use before the launch force is added.
         miBody.velocity = Vector3.zero;
-        gameObject.layer = 11;
+        gameObject.layer = UnityConstants.Layers.Balas;
 
         miBody.AddForce(transform.TransformDirection(Vector3.forward) * speed);
     }

@@ -27,7 +27,7 @@ public class Misiles : MonoBehaviour {
     void OnEnable()
     {
         activado = false;
-        gameObject.layer = 11;
+        gameObject.layer = UnityConstants.Layers.Balas;
         SelectTarget();
     }
 

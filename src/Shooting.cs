@@ -23,7 +23,7 @@ public class Shooting : MonoBehaviour
 
         // Clears any rotation kept from an earlier use.
         transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
-        gameObject.layer = 11;
+        gameObject.layer = UnityConstants.Layers.Balas;
         if (target == null)
         {
             target = GestorCosas.miBoss.transform;
