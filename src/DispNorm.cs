@@ -16,8 +16,8 @@ public class DispNorm : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        GestorCosas.EnPausa += new GestorCosas.EstadoActual(enPausa);
-        GestorCosas.Jugando += new GestorCosas.EstadoActual(enJuego);
+        GestorCosas.EnPausa += enPausa;
+        GestorCosas.Jugando += enJuego;
    
         // Clears velocity left over from a previous use before the launch force is added.
         miBody.velocity = Vector3.zero;
@@ -43,7 +43,7 @@ public class DispNorm : MonoBehaviour
 
     private void OnDisable()
     {
-        GestorCosas.EnPausa -= new GestorCosas.EstadoActual(enPausa);
-        GestorCosas.Jugando -= new GestorCosas.EstadoActual(enJuego);
+        GestorCosas.EnPausa -= enPausa;
+        GestorCosas.Jugando -= enJuego;
     }
 }

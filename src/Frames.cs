@@ -33,7 +33,7 @@ public class Frames : MonoBehaviour
 
             if (timeleft <= 0.0)
             {
-                misFPS.text = ("Fps : " + ((float)(accum / frames)).ToString("f2"));
+                misFPS.text = ("Fps : " + (accum / frames).ToString("f2"));
 
                 // Counters restart so each reading covers only the last interval.
                 timeleft = updateInterval;

@@ -3,8 +3,6 @@ using UnityEngine.SocialPlatforms;
 using UnityEngine.SceneManagement;
 
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using GooglePlayGames.BasicApi;
 #if (UNITY_IOS)
 using UnityEngine.SocialPlatforms.GameCenter;

@@ -148,9 +148,9 @@ public class GestorCosas : MonoBehaviour  {
             if(randomizado == 1){
                 Sortea();
                 SlecPlayer = sorteo;
-                SlecPlayer = Instantiate(sorteo) as GameObject;
+                SlecPlayer = Instantiate(sorteo);
             }else{
-                SlecPlayer = Instantiate(miPlayer[PlayerNow]) as GameObject;
+                SlecPlayer = Instantiate(miPlayer[PlayerNow]);
             }
 
 

@@ -18,8 +18,8 @@ public class Shooting : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        GestorCosas.EnPausa += new GestorCosas.EstadoActual(enPausa);
-        GestorCosas.Jugando += new GestorCosas.EstadoActual(enJuego);
+        GestorCosas.EnPausa += enPausa;
+        GestorCosas.Jugando += enJuego;
 
         // Clears any rotation kept from an earlier use.
         transform.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
@@ -58,7 +58,7 @@ public class Shooting : MonoBehaviour
 
     private void OnDisable()
     {
-        GestorCosas.EnPausa -= new GestorCosas.EstadoActual(enPausa);
-        GestorCosas.Jugando -= new GestorCosas.EstadoActual(enJuego);
+        GestorCosas.EnPausa -= enPausa;
+        GestorCosas.Jugando -= enJuego;
     }
 }
