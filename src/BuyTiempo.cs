@@ -109,7 +109,7 @@ public class BuyTiempo : MonoBehaviour
         }
     }
 
-    IEnumerator CloseReglao()
+    IEnumerator CloseRegalo()
     { 
         yield return new WaitForSeconds(0.8f);
         menuPly.SetActive(true);
@@ -126,7 +126,7 @@ public class BuyTiempo : MonoBehaviour
         PlayerPrefs.SetInt("activado", activado);
         TimerDia = UnbiasedTime.Instance.Now().AddSeconds(86400.0);
         WriteTimestamp("TimeDia", TimerDia);
-        StartCoroutine(CloseReglao());
+        StartCoroutine(CloseRegalo());
     }
 
     void Update()

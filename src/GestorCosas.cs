@@ -108,10 +108,10 @@ public class GestorCosas : MonoBehaviour  {
     /// is unlocked, it uses miPlayer[11], so miPlayer needs at least 12 entries.
     /// </summary>
     GameObject Sortea(){
-        foreach(GameObject uCom in miPlayer){
-            int iult = PlayerPrefs.GetInt(uCom.name);
-                if(iult == 1){
-                    locktienda.Add(uCom.gameObject);
+        foreach(GameObject jugador in miPlayer){
+            int miclave = PlayerPrefs.GetInt(jugador.name);
+                if(miclave == 1){
+                    locktienda.Add(jugador.gameObject);
                 }
         }
         if(locktienda.Count == 0){
@@ -181,21 +181,21 @@ public class GestorCosas : MonoBehaviour  {
         estado = nestado;
     }
 
-    public static bool EsEStado(Estados nestado) {
+    public static bool EsEstado(Estados nestado) {
         if(estado == nestado) { return true; }
         return false;
     }
 
     public static bool EsJugando {
-        get { return EsEStado(Estados.Jugando); }
+        get { return EsEstado(Estados.Jugando); }
     }
 
     public static bool EsPausado {
-        get { return EsEStado(Estados.EnPausa); }
+        get { return EsEstado(Estados.EnPausa); }
     }
 
     public static bool EsMenu {
-        get { return EsEStado(Estados.Menude); }
+        get { return EsEstado(Estados.Menude); }
     }
 
     public void ActAvisoPj(bool oestado){

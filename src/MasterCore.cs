@@ -143,7 +143,7 @@ public class MasterCore : MonoBehaviour {
 		GestorCosas.Moris-=enPierde;
 	}
 
-	public void ArmaCarga(int tiPo){
-		PlayerPrefs.SetInt ("WeaponActual", tiPo);
+	public void ArmaCarga(int tipo){
+		PlayerPrefs.SetInt ("WeaponActual", tipo);
 	}
 }
